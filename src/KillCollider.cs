@@ -60,7 +60,7 @@ public class KillCollider : MonoBehaviour {
 
 	void OnTriggerExit(Collider other)
 	{
-		// There is no exit case for pits, so hitPit stays set once it is true.
+		// There is no exit case for pits: hitPit stays set until PlayerControls handles the death.
 		if (other.gameObject.tag == "World") {
 			hitWorld = false;
 		}

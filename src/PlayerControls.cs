@@ -140,30 +140,35 @@ public class PlayerControls : MonoBehaviour {
 			corpSmash.SetActive(true);
 			HUD_Manager.isDead = true;
 			ssObject.ShitWall();
+			KillCollider.hitWorld = false;
 		}
 		if (KillCollider.hitSpike== true) {
 			WorldManager.speed = 0;
 			corpSpike.SetActive(true);
 			HUD_Manager.isDead = true;
 			ssObject.SSpike();
+			KillCollider.hitSpike = false;
 		}
 		if (KillCollider.hitWater== true) {
 			WorldManager.speed = 0;
 			corpWater.SetActive(true);
 			HUD_Manager.isDead = true;
 			ssObject.SWater();
+			KillCollider.hitWater = false;
 		}
 		if (KillCollider.hitPit== true) {
 			WorldManager.speed = 0;
 			corpPit.SetActive(true);
 			HUD_Manager.isDead = true;
 			ssObject.SPit();
+			KillCollider.hitPit = false;
 		}
 		if (KillCollider.hitFire == true) {
 			WorldManager.speed = 0;
 			corpFire.SetActive(true);
 			HUD_Manager.isDead = true;
 			ssObject.SFire();
+			KillCollider.hitFire = false;
 		}
 	}
 

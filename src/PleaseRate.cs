@@ -5,6 +5,8 @@ public class PleaseRate : MonoBehaviour {
 
 	private Animator anim;
 	public GameObject mainM;
+	// the store page, also opened by GameMaster.RateGame
+	public const string url = "market://details?id=com.ixnolia.CubyCreaturesRunning";
 
 	// Use this for initialization
 	void Awake () 
@@ -60,7 +62,6 @@ public class PleaseRate : MonoBehaviour {
 	{
 		GameMaster.ratedAlready = 1;
 		PlayerPrefs.SetInt ("Rated" , 1);
-		string url = "market://details?id=com.ixnolia.CubyCreaturesRunning";
 		#if UNITY_EDITOR
 		Debug.Log ("hide me in the editor");
 		#else
