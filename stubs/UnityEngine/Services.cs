@@ -11,7 +11,7 @@ namespace UnityEngine
 	/// <summary>Whole numbers saved under names, one "name=value" line each in the file at path.</summary>
 	public static class PlayerPrefs
 	{
-		static string path = "PlayerPrefs.txt";
+		static string path;
 		static Dictionary<string, int> values;
 
 		public static void Open (string file)
