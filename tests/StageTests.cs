@@ -16,11 +16,11 @@ public class StageTests : GameTest
 		Assert.InRange (WorldManager.travelDistance, 19, 21);
 		Assert.Equal (WorldManager.travelDistance + " m", TextOf ("Distance"));
 		Assert.Equal ("Best: 40 m", TextOf ("Best"));
-		var blocks = Script<WorldManager> ().worldBlocks.Where (b => b.activeInHierarchy).ToList ();
+		var blocks = Script<WorldManager> ().worldBlocks.Where (b => b.activeInHierarchy).OrderBy (b => b.transform.position.z).ToList ();
 		Assert.InRange (blocks.Count, 1, 4);
-		float z = blocks [0].transform.position.z;
+		float z = blocks.Last ().transform.position.z;
 		Run ("wait 0.5");
-		Assert.Equal (z - 14, blocks [0].transform.position.z, 1);
+		Assert.Equal (z - 14, blocks.Last ().transform.position.z, 1);
 	}
 
 	[Fact]
