@@ -64,7 +64,6 @@ public static class Scenes
 		menu.mainMenu = Panel ("Main", canvas, false);
 		var buttons = Panel ("MainButtons", menu.mainMenu, true);
 		menu.loginText = Add<Text> ("Login", buttons);
-		menu.rateButton = Obj ("RateButton", buttons);
 		menu.videoAdButton = Panel ("VideoButton", buttons, false);
 		Add<NoAdsButton> ("NoAds", buttons);
 
@@ -84,8 +83,7 @@ public static class Scenes
 		select.buttonWrong = menu.buttonWrong;
 		select.buttonUnlock = menu.buttonUnlock;
 		select.payUpTeil = PayUp (500);
-		select.spLight = Add<Light> ("Spotlight", menu.creatureSel);
-		select.Lighti = select.spLight.gameObject.AddComponent<Animator> ();
+		select.Lighti = Add<Animator> ("Spotlight", menu.creatureSel);
 		select.unlockParticle = Add<ParticleSystem> ("UnlockParticle", menu.creatureSel);
 		var preview = select.crPreview = Add<CreaturePreview> ("Preview", menu.creatureSel);
 		preview.gameObject.AddComponent<Animator> ();
@@ -122,7 +120,6 @@ public static class Scenes
 		world.tierTwo = 9;
 		world.tierThree = 12;
 		world.minBase = 2;
-		world.maxBase = 3;
 		world.trueSpeed = -28f;
 		world.baseBlocks = new[] { "Base1", "Base2", "BaseEnd" }.Select (n => Engine.Asset (Block (n, false))).ToArray ();
 		world.worldBlocks = Enumerable.Range (1, world.tierThree).Select (i => Block ("Block" + i, true)).ToArray ();
@@ -187,11 +184,8 @@ public static class Scenes
 		body.AddComponent<Rigidbody> ();
 		body.AddComponent<Animator> ();
 		var controls = body.AddComponent<PlayerControls> ();
-		controls.capsi = body.AddComponent<CapsuleCollider> ();
 		controls.smooth = 10f;
 		controls.jumpPower = 300f;
-		controls.jumpSmooth = 5f;
-		controls.rayFront = Obj ("RayFront", body).transform;
 		Add<KillCollider> ("KillCollider", body);
 		Add<GrounderScript> ("Grounder", body);
 		Add<SideCollider> ("SideRight", body).beRight = true;
