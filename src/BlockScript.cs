@@ -4,7 +4,8 @@ using UnityEngine;
 /// A world block moving toward the player at WorldManager.speed. A base block becomes the end of the
 /// line when it is laid, so the last one laid (at z 80) is the first end. A pooled block that
 /// WorldManager activates joins on at the end of the line, becomes the new end and lets WorldManager
-/// spawn again; once behind the player it goes inactive, back into the pool.
+/// spawn again; once behind the player it goes inactive, back into the pool, and it comes back with
+/// all its coins.
 /// </summary>
 public class BlockScript : MonoBehaviour {
 
@@ -18,6 +19,8 @@ public class BlockScript : MonoBehaviour {
 			WorldManager.canSpawn = true;
 		}
 		WorldManager.endOfLine = farEnd;
+		foreach (var coin in GetComponentsInChildren<CoinScript> (true))
+			coin.gameObject.SetActive (true);
 	}
 
 	void Update () {

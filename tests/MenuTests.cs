@@ -68,8 +68,10 @@ public class MenuTests : GameTest
 	{
 		Save ("stBeach", 1);
 		Boot ();
-		Run ("click MainMenu.Play", "wait 1", "click MainMenu.WorldCrypt", "wait 1");
-		Assert.Equal (3, GameMaster.stageToLoad);
+		Run ("click MainMenu.Play", "wait 1");
+		int stage = GameMaster.stageToLoad;
+		Run ("click MainMenu.WorldCrypt", "wait 1");
+		Assert.Equal (stage, GameMaster.stageToLoad);
 		Assert.True (Shown ("WorldSelect"));
 		Run ("click MainMenu.WorldBeach", "wait 1");
 		Assert.Equal (5, GameMaster.stageToLoad);

@@ -21,6 +21,10 @@ public class StageTests : GameTest
 		float z = blocks.Last ().transform.position.z;
 		Run ("wait 0.5");
 		Assert.Equal (z - 14, blocks.Last ().transform.position.z, 1);
+		Printed ();
+		for (int i = 0; i < 60; i++)
+			Run ("hit Coin", "wait 0.5");
+		Assert.DoesNotContain ("nothing to hit", Printed ());
 	}
 
 	[Fact]

@@ -83,8 +83,6 @@ namespace UnityEngine
 		{
 			var component = new T { gameObject = this };
 			components.Add (component);
-			if (!Engine.loading && activeInHierarchy)
-				Engine.Wake (component as MonoBehaviour);
 			return component;
 		}
 
@@ -99,9 +97,13 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
-		public string tag => gameObject.tag;
 		public T GetComponent<T> () { return gameObject.GetComponent<T> (); }
-		public override string ToString () { return gameObject.name; }
+
+		/// <summary>Those of this object and all below it, inactive ones included.</summary>
+		public T[] GetComponentsInChildren<T> (bool includeInactive)
+		{
+			return Engine.Tree (gameObject).Select (o => o.GetComponent<T> ()).Where (c => c != null).ToArray ();
+		}
 	}
 
 	public class Transform : Component
@@ -123,10 +125,7 @@ namespace UnityEngine
 		/// <summary>Makes this a child of p, keeping its local position.</summary>
 		public void SetParent (Transform p)
 		{
-			if (parent == null)
-				Engine.roots.Remove (gameObject);
-			else
-				parent.children.Remove (this);
+			Engine.roots.Remove (gameObject);
 			parent = p;
 			p.children.Add (this);
 		}
@@ -315,8 +314,6 @@ namespace UnityEngine
 
 		internal static void Wake (MonoBehaviour b)
 		{
-			if (b == null)
-				return;
 			if (!b.awoken) {
 				b.awoken = true;
 				Call (b, "Awake");
@@ -394,13 +391,6 @@ namespace UnityEngine
 					var value = field.GetValue (copy);
 					if (value is Object o && map.TryGetValue (o, out var mapped))
 						field.SetValue (copy, mapped);
-					if (value is Object[] array && array.Any (e => e != null && map.ContainsKey (e))) {
-						var remapped = (Object[])array.Clone ();
-						for (int i = 0; i < remapped.Length; i++)
-							if (remapped [i] != null && map.TryGetValue (remapped [i], out var m))
-								remapped [i] = m;
-						field.SetValue (copy, remapped);
-					}
 				}
 		}
 	}

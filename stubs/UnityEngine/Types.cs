@@ -38,8 +38,7 @@ namespace UnityEngine
 
 	public struct Rect
 	{
-		public float x, y, width, height;
-		public Rect (float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
+		public Rect (float x, float y, float width, float height) { }
 	}
 
 	public static class Mathf
@@ -54,7 +53,6 @@ namespace UnityEngine
 		static readonly System.Random random = new System.Random ();
 		/// <summary>From min up to max, max excluded.</summary>
 		public static int Range (int min, int max) { return min + (int)Math.Floor (random.NextDouble () * (max - min)); }
-		public static float Range (float min, float max) { return min + (float)random.NextDouble () * (max - min); }
 	}
 
 	public enum KeyCode { A, D, W, Escape }
@@ -77,7 +75,7 @@ namespace UnityEngine
 		internal static void Clear () { keysDown.Clear (); keysUp.Clear (); touches = new Touch[0]; }
 	}
 
-	public enum ForceMode { Force, Impulse }
+	public enum ForceMode { Impulse }
 
 	public enum LightShadows { None, Hard }
 
@@ -97,7 +95,7 @@ namespace UnityEngine
 
 	public class Rigidbody : Component
 	{
-		public void AddForce (Vector3 force, ForceMode mode = ForceMode.Force) { }
+		public void AddForce (Vector3 force, ForceMode mode) { }
 		public void AddForce (float x, float y, float z) { }
 	}
 
