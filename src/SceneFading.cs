@@ -14,12 +14,13 @@ public class SceneFading : MonoBehaviour
 	private int fadeDir = -1;
 
 	/// <summary>
-	/// OnGUI can run more than once per frame, and alpha advances on every call.
+	/// OnGUI can run more than once per frame, so alpha advances only on the repaint event.
 	/// </summary>
 	void OnGUI()
 	{
 		// fade out/ in the alpha value using a direction, a speed and Time.deltaTime to convert the operation to seconds
-		alpha += fadeDir * fadeSpeed * Time.deltaTime;
+		if (Event.current.type == EventType.Repaint)
+			alpha += fadeDir * fadeSpeed * Time.deltaTime;
 		// force (clamp) the number between 0 and 1 because GUI.color uses alpha values between 0 and 1
 		alpha = Mathf.Clamp01(alpha);
 

@@ -248,7 +248,7 @@ namespace UnityEngine
 			return Tree (top).Where (o => o.activeInHierarchy).SelectMany (o => o.components.OfType<MonoBehaviour> ()).ToList ();
 		}
 
-		/// <summary>One frame of 1/60 s: Start, FixedUpdate, the start's physics report, Update, coroutines, OnGUI, then destroys and a scene load.</summary>
+		/// <summary>One frame of 1/60 s: Start, FixedUpdate, the start's physics report, Update, coroutines, OnGUI for a layout and a repaint event, then destroys and a scene load.</summary>
 		public static void Frame (Action physics)
 		{
 			frame++;
@@ -269,8 +269,11 @@ namespace UnityEngine
 			foreach (var r in routines.ToList ())
 				if (routines.Contains (r) && frame > r.frame && time + 1e-4 >= r.until)
 					Step (r);
-			foreach (var b in all)
-				Call (b, "OnGUI");
+			foreach (var type in new[] { EventType.Layout, EventType.Repaint }) {
+				Event.current.type = type;
+				foreach (var b in all)
+					Call (b, "OnGUI");
+			}
 			foreach (var d in doomed.Where (d => d.Value <= time + 1e-4).ToList ())
 				DestroyNow (d.Key);
 			if (sceneToLoad >= 0)

@@ -128,6 +128,14 @@ namespace UnityEngine
 		}
 	}
 
+	public enum EventType { Layout, Repaint }
+
+	public class Event
+	{
+		public static readonly Event current = new Event ();
+		public EventType type;
+	}
+
 	public static class GUI
 	{
 		public static Color color = new Color (1, 1, 1, 1);
