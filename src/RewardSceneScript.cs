@@ -18,14 +18,14 @@ public class RewardSceneScript : MonoBehaviour
     {
         ssObject = GameObject.Find("SoundSource").GetComponent<SoundSourceScript>();
         gmObject = GameObject.Find("GameMaster").GetComponent<GameMaster>(); //ゲームマスター
-        if (isReward) //スロットで大当たりなら現金が500円分
+        if (isReward)
         {
             StartCoroutine(GiveMoney());
         }
-        else //スロットでハズレならパワーカードが降ってくる
+        else
         {
             // Integer Range excludes the upper bound, so the worth is 120 to 159.
-            presentWorth = Random.Range(120, 160); //パワーカードの金額はランダムで設定
+            presentWorth = Random.Range(120, 160);
             coinText.text = "" + presentWorth;
             StartCoroutine(GivePresent());
         }
@@ -35,7 +35,7 @@ public class RewardSceneScript : MonoBehaviour
     /// Disabling this object within about 0.9 s stops the coroutine, so the coins may be neither
     /// added nor saved.
     /// </summary>
-    IEnumerator GivePresent() //パワーカードが降ってくる
+    IEnumerator GivePresent()
     {
         yield return new WaitForSeconds(0.6f);
         ssObject.SCash();
@@ -46,7 +46,7 @@ public class RewardSceneScript : MonoBehaviour
         PlayerPrefs.SetInt("Coins", GameMaster.totalCoins);
     }
 
-    IEnumerator GiveMoney() //現金が降ってくる
+    IEnumerator GiveMoney()
     {
         yield return new WaitForSeconds(0.6f);
         ssObject.SCash();
